@@ -933,6 +933,7 @@ public class ManagerItem : MonoBehaviour
         ControlClick.currentTime = ControlClick.time;
 
         Matrix.TestRandomMT();
+        addItem();
         showEffect(0);
 
         foreach (Transform child in UIInGame.transform)

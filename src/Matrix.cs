@@ -131,6 +131,7 @@ public class Matrix : MonoBehaviour
             for (int j = 0; j < Config.col; j++)
             {
                 list_point.Add(new Vector2(i, j));
+                mt[i, j] = -1;
             }
         }
 
