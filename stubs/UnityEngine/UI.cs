@@ -13,7 +13,9 @@ namespace UnityEngine.UI
 
     public class Image : Component
     {
-        public float fillAmount = 1;
+        float fill = 1;
+
+        public float fillAmount { get { return fill; } set { fill = Math.Clamp(value, 0, 1); } }
     }
 
     public class Button : Component
