@@ -133,9 +133,7 @@ public class GameTests
 		Assert.Equal("4", Play.Read(shown, "Hints"));
 		var pair = Play.Joinable();
 		foreach (string border in new[] { "border1", "border2" }) {
-			Vector2 cell = pair[border == "border1" ? 0 : 1];
-			Item tile = Object.FindObjectsOfType<Item>().First(t => t._i == cell.x && t._j == cell.y);
-			Vector3 p = Camera.main.WorldToScreenPoint(tile.transform.position);
+			Vector3 p = Play.Pixel(pair[border == "border1" ? 0 : 1]);
 			Assert.Contains(border + " (border) at " + System.Math.Round(p.x) + ", " + System.Math.Round(p.y), shown);
 		}
 		Assert.Equal("4", Play.Read(Play.Do("press Hint", "show"), "Hints"));

@@ -72,10 +72,14 @@ public static class Play
 		return Grid(shown).SelectMany(row => row).Where(name => name != ".").ToList();
 	}
 
-	// Taps the tile that stands at cell (i, j), where the screen shows it.
-	public static string Tap(Vector2 cell) {
+	// Where the screen shows the tile that stands at cell (i, j).
+	public static Vector3 Pixel(Vector2 cell) {
 		Item tile = UnityEngine.Object.FindObjectsOfType<Item>().First(t => t._i == (int)cell.x && t._j == (int)cell.y);
-		Vector3 p = Camera.main.WorldToScreenPoint(tile.transform.position);
+		return Camera.main.WorldToScreenPoint(tile.transform.position);
+	}
+
+	public static string Tap(Vector2 cell) {
+		Vector3 p = Pixel(cell);
 		return Do("tap " + p.x + " " + p.y);
 	}
 
