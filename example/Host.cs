@@ -178,14 +178,14 @@ public static class Host
 		}
 		Console.WriteLine("buttons: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<Button>().Select(b => b.gameObject.name)));
 		Camera camera = Camera.main;
-		List<SpriteRenderer> tiles = new List<SpriteRenderer>();
+		List<(string name, int x, int y)> tiles = new List<(string name, int x, int y)>();
 		foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>()) {
 			Vector3 p = camera.WorldToScreenPoint(sprite.transform.position);
 			if (sprite.sprite == null || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) {
 				continue;
 			}
 			if (sprite.tag == "Item") {
-				tiles.Add(sprite);
+				tiles.Add((sprite.sprite.name + (sprite.transform.localEulerAngles.z != 0 ? "*" : ""), (int)Math.Round(p.x), (int)Math.Round(p.y)));
 			} else {
 				Console.WriteLine(sprite.gameObject.name + " (" + sprite.sprite.name + ") at " + Pixel(p));
 			}
@@ -199,15 +199,13 @@ public static class Host
 		if (tiles.Count == 0) {
 			return;
 		}
-		Func<SpriteRenderer, int> column = t => (int)Math.Round(camera.WorldToScreenPoint(t.transform.position).x);
-		Func<SpriteRenderer, int> row = t => (int)Math.Round(camera.WorldToScreenPoint(t.transform.position).y);
-		List<int> xs = tiles.Select(column).Distinct().OrderBy(v => v).ToList();
+		List<int> xs = tiles.Select(t => t.x).Distinct().OrderBy(v => v).ToList();
 		Console.WriteLine(tiles.Count + " tiles, tap at x, y:");
 		Console.WriteLine("y \\ x " + string.Concat(xs.Select(v => v.ToString().PadRight(8))));
-		foreach (int y in tiles.Select(row).Distinct().OrderByDescending(v => v)) {
+		foreach (int y in tiles.Select(t => t.y).Distinct().OrderByDescending(v => v)) {
 			string[] cells = xs.Select(v => ".").ToArray();
-			foreach (SpriteRenderer tile in tiles.Where(t => row(t) == y)) {
-				cells[xs.IndexOf(column(tile))] = tile.sprite.name + (tile.transform.localEulerAngles.z != 0 ? "*" : "");
+			foreach (var tile in tiles.Where(t => t.y == y)) {
+				cells[xs.IndexOf(tile.x)] = tile.name;
 			}
 			Console.WriteLine(y.ToString().PadRight(6) + string.Concat(cells.Select(c => c.PadRight(8))));
 		}
