@@ -138,6 +138,7 @@ public class ButtonScript : MonoBehaviour {
         ControlClick.fillAmount = 1f;
         ControlClick.isReady = false;
         ControlClick.isWin = false;
+        ControlClick.isSoundWin = false;
         ControlClick.isReplay = true;
         ControlClick.isHint = false;
     }

@@ -931,6 +931,7 @@ public class ManagerItem : MonoBehaviour
         ControlClick.level = 1;
         ControlClick.time = 240 - ((ControlClick.level - 1) * 5);
         ControlClick.currentTime = ControlClick.time;
+        ControlClick.isSoundWin = false;
 
         Matrix.TestRandomMT();
         addItem();

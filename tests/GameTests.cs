@@ -189,6 +189,9 @@ public class GameTests
 		Assert.Equal(time, Play.Read(shown, "Time"));
 		Assert.Equal("Ready Pause Hint", Play.Read(shown, "buttons"));
 		Assert.Equal(84, Play.Tiles(shown).Count);
+		Play.Do("press Ready");
+		Play.ClearBoard();
+		Assert.Equal("Pause Hint Next Replay Menu", Play.Read(Play.Do("wait 3", "show"), "buttons"));
 	}
 
 	[Fact]
@@ -199,6 +202,9 @@ public class GameTests
 		string shown = Play.Do("wait 3", "press Menu", "show");
 		Assert.Equal(PlayerPrefs.GetFloat("HighScore").ToString(), Play.Read(shown, "HighScore"));
 		Assert.Equal("NewGame Continue HardMode Campaign", Play.Read(Play.Do("tap 640 360", "show"), "buttons"));
+		Play.Do("press Campaign", "wait 3", "press Ready");
+		Play.ClearBoard();
+		Assert.Equal("Pause Hint Next Replay Menu", Play.Read(Play.Do("wait 3", "show"), "buttons"));
 	}
 
 	[Theory]

@@ -18,6 +18,7 @@ public static class Play
 		Config.row = 6;
 		Config.col = 14;
 		ControlClick.isHint = false;
+		ControlClick.isSoundWin = false;
 		ControlClick.fillAmount = 1;
 		return Capture(Host.Load);
 	}
