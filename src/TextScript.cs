@@ -25,9 +25,9 @@ public class TextScript : MonoBehaviour {
 			minutes = (int)ControlClick.time / 60;
 			sec = (int)(ControlClick.time % 60);
 			if(sec < 10){
-				gameObject.GetComponent<Text> ().text = "0" + minutes + " : 0" + (ControlClick.time % 60);
+				gameObject.GetComponent<Text> ().text = "0" + minutes + " : 0" + sec;
 			}else{
-				gameObject.GetComponent<Text> ().text = "0" + minutes + " : " + (ControlClick.time % 60);
+				gameObject.GetComponent<Text> ().text = "0" + minutes + " : " + sec;
 			} 
 		} else if (state == State.Stage) {
 			gameObject.GetComponent<Text> ().text = "Stage " + ControlClick.level;
@@ -43,9 +43,9 @@ public class TextScript : MonoBehaviour {
 			minutes = (int)ControlClick.time / 60;
 			sec = (int)(ControlClick.time % 60);
 			if(sec < 10){
-				gameObject.GetComponent<Text> ().text = "0" + minutes + " : 0" + (ControlClick.time % 60);
+				gameObject.GetComponent<Text> ().text = "0" + minutes + " : 0" + sec;
 			}else{
-				gameObject.GetComponent<Text> ().text = "0" + minutes + " : " + (ControlClick.time % 60);
+				gameObject.GetComponent<Text> ().text = "0" + minutes + " : " + sec;
 			} 
 		} else if (state == State.Stage) {
 			if (ControlClick.isUpdateStage) {
