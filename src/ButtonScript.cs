@@ -83,6 +83,9 @@ public class ButtonScript : MonoBehaviour {
         }
         ControlClick.level++;
         ControlClick.time = 240 - (ControlClick.level - 1) * 5;
+        if(ControlClick.time <= 90f) {
+            ControlClick.time = 90f;
+        }
         ControlClick.currentTime = ControlClick.time;
         ControlClick.fillAmount = 1f;
         ControlClick.isReady = false;
@@ -133,6 +136,9 @@ public class ButtonScript : MonoBehaviour {
             child.gameObject.SetActive(false);
         }
         ControlClick.time = 240 - (ControlClick.level - 1) * 5;
+        if(ControlClick.time <= 90f) {
+            ControlClick.time = 90f;
+        }
         ControlClick.currentTime = ControlClick.time;
         ControlClick.isUpdateScore = true;
         ControlClick.fillAmount = 1f;
@@ -160,6 +166,9 @@ public class ButtonScript : MonoBehaviour {
             child.gameObject.SetActive(false);
         }
         ControlClick.time = 240 - (ControlClick.level - 1) * 5;
+        if(ControlClick.time <= 90f) {
+            ControlClick.time = 90f;
+        }
         ControlClick.currentTime = ControlClick.time;
         ControlClick.fillAmount = 1f;
         ControlClick.isReady = false;
@@ -222,6 +231,9 @@ public class ButtonScript : MonoBehaviour {
             child.gameObject.SetActive(false);
         }
         ControlClick.time = 300 - (ControlClick.level - 1) * 5;
+        if(ControlClick.time <= 90f) {
+            ControlClick.time = 90f;
+        }
         ControlClick.currentTime = ControlClick.time;
         ControlClick.fillAmount = 1f;
         ControlClick.isReady = false;
@@ -250,6 +262,9 @@ public class ButtonScript : MonoBehaviour {
         }
         ControlClick.level++;
         ControlClick.time = 300 - (ControlClick.level - 1) * 5;
+        if(ControlClick.time <= 90f) {
+            ControlClick.time = 90f;
+        }
         ControlClick.currentTime = ControlClick.time;
         ControlClick.fillAmount = 1f;
         ControlClick.isReady = false;

@@ -890,6 +890,10 @@ public class ManagerItem : MonoBehaviour
         ControlClick.isUpdateStage = true;
         ControlClick.isUpdateScore = true;
         ControlClick.time = 240 - ((ControlClick.level - 1) * 5);
+        if (ControlClick.time <= 90f)
+        {
+            ControlClick.time = 90f;
+        }
         ControlClick.currentTime = ControlClick.time;
         ControlClick.isSoundWin = false;
         if (ControlClick.level == 1)

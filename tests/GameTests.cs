@@ -45,6 +45,18 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ContinueAndReplayAtLevel49KeepNinetySeconds() {
+		Play.Load();
+		PlayerPrefs.SetInt("Level", 49);
+		string shown = Play.Do("tap 640 360", "press Continue", "wait 3", "press Ready", "wait 1", "show");
+		Assert.Equal("01 : 30", Play.Read(shown, "Time"));
+		Assert.Equal("Pause Hint", Play.Read(shown, "buttons"));
+		string replay = Play.Do("press Pause", "press Replay", "wait 3", "press Ready", "wait 1", "show");
+		Assert.Equal("01 : 30", Play.Read(replay, "Time"));
+		Assert.Equal("Pause Hint", Play.Read(replay, "buttons"));
+	}
+
+	[Fact]
 	public void HardModeTogglesBoardSize() {
 		Play.Load();
 		string on = Play.Do("tap 640 360", "press HardMode", "show");
