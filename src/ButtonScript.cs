@@ -216,6 +216,7 @@ public class ButtonScript : MonoBehaviour {
 			banner1.Hide();
 		    AndroidAdMobController.instance.ShowInterstitialAd();
 		    IsInterstisialsAdReady = true;
+			isVideo = false;
 			isBanner = true;
 		}
     }
