@@ -166,7 +166,7 @@ public class Matrix : MonoBehaviour
 
     public static int getRandomIndex(int min, int max)
     {
-        return (int)(Random.Range(0f, 1f) * (max - min + 1));
+        return Random.Range(min, max + 1);
     }
 
     public static void addIJ(int random_maxItem_tmp, List<Vector2> list_point)

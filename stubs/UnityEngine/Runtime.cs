@@ -91,9 +91,9 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
 
-        public static float Range(float min, float max)
+        public static int Range(int min, int max)
         {
-            return min + (float)random.NextDouble() * (max - min);
+            return random.Next(min, max);
         }
     }
 
