@@ -13,22 +13,22 @@ public static class ScreenPlacementExtension
 	//************************************************************
 	public static void ScreenPlacement(this GameObject target, ScreenPosition position)
 	{
-		((Transform)target.transform).DoScreenPlacement(position, Vector2.zero, Camera.main);
+		target.transform.DoScreenPlacement(position, Vector2.zero, Camera.main);
 	}
 
 	public static void ScreenPlacement(this GameObject target, ScreenPosition position, Camera renderingCamera)
 	{
-		((Transform)target.transform).DoScreenPlacement(position, Vector2.zero, renderingCamera);
+		target.transform.DoScreenPlacement(position, Vector2.zero, renderingCamera);
 	}
 
 	public static void ScreenPlacement(this GameObject target, ScreenPosition position, Vector2 pixelsFromEdge)
 	{
-		((Transform)target.transform).DoScreenPlacement(position, pixelsFromEdge, Camera.main);
+		target.transform.DoScreenPlacement(position, pixelsFromEdge, Camera.main);
 	}
 	
 	public static void ScreenPlacement(this GameObject target, ScreenPosition position, Vector2 pixelsFromEdge, Camera renderingCamera)
 	{
-		((Transform)target.transform).DoScreenPlacement(position, pixelsFromEdge, renderingCamera);
+		target.transform.DoScreenPlacement(position, pixelsFromEdge, renderingCamera);
 	}
 
 	
@@ -72,23 +72,23 @@ public static class ScreenPlacementExtension
 		switch(position)
 		{
 		case ScreenPosition.UpperLeft:
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3((float)pixelsFromEdge.x, (float)Screen.height-pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(pixelsFromEdge.x, Screen.height-pixelsFromEdge.y, distanceToCamera));
 			break;
 			
 		case ScreenPosition.UpperMiddle:
 			// Screen.width/2 is integer division, so a 1081-pixel width gives centre 540 before
 			// the offset is added.
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(Screen.width/2+pixelsFromEdge.x, (float)Screen.height-pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(Screen.width/2+pixelsFromEdge.x, Screen.height-pixelsFromEdge.y, distanceToCamera));
 			break;
 			
 		case ScreenPosition.UpperRight:
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3((float)Screen.width-pixelsFromEdge.x, (float)Screen.height-pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(Screen.width-pixelsFromEdge.x, Screen.height-pixelsFromEdge.y, distanceToCamera));
 			break;
 			
 		case ScreenPosition.Left:
 			// On the centre row y is still subtracted, so a positive offset moves the point below
 			// the middle.
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3((float)pixelsFromEdge.x, Screen.height/2-pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(pixelsFromEdge.x, Screen.height/2-pixelsFromEdge.y, distanceToCamera));
 			break;
 			
 		case ScreenPosition.Middle:
@@ -96,19 +96,19 @@ public static class ScreenPlacementExtension
 			break;
 			
 		case ScreenPosition.Right:
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3((float)Screen.width-pixelsFromEdge.x, Screen.height/2-pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(Screen.width-pixelsFromEdge.x, Screen.height/2-pixelsFromEdge.y, distanceToCamera));
 			break;
 			
 		case ScreenPosition.LowerLeft:
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3((float)pixelsFromEdge.x, (float)pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(pixelsFromEdge.x, pixelsFromEdge.y, distanceToCamera));
 			break;
 			
 		case ScreenPosition.LowerMiddle:
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(Screen.width/2+pixelsFromEdge.x, (float)pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(Screen.width/2+pixelsFromEdge.x, pixelsFromEdge.y, distanceToCamera));
 			break;
 			
 		case ScreenPosition.LowerRight:
-			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3((float)Screen.width-pixelsFromEdge.x, (float)pixelsFromEdge.y, distanceToCamera));
+			newPlacement = renderingCamera.ScreenToWorldPoint(new Vector3(Screen.width-pixelsFromEdge.x, pixelsFromEdge.y, distanceToCamera));
 			break;
 		}
 		// An anchor that no case matches leaves newPlacement at Vector3.zero, putting the object
