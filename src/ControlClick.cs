@@ -985,10 +985,10 @@ public class ControlClick : MonoBehaviour
         {
             //Trường hợp đoạn thẳng
             float i1, i2, j1, j2;
-            j1 = -7.5f + line_point[0].y * Config.itemWidth;
-            j2 = -7.5f + line_point[1].y * Config.itemWidth;
-            i1 = 2.5f - line_point[0].x * Config.itemHeight;
-            i2 = 2.5f - line_point[1].x * Config.itemHeight;
+            j1 = Config.xStart + line_point[0].y * Config.itemWidth;
+            j2 = Config.xStart + line_point[1].y * Config.itemWidth;
+            i1 = Config.yStart - line_point[0].x * Config.itemHeight;
+            i2 = Config.yStart - line_point[1].x * Config.itemHeight;
 
             lrd1.SetPosition(0, new Vector3(j1, i1, -1.0f));
             lrd1.SetPosition(1, new Vector3(j2, i2, -1.0f));
@@ -999,12 +999,12 @@ public class ControlClick : MonoBehaviour
             //Trường hợp duong tu nhau
 
             float i1, i2, i3,j1, j2, j3;
-            j1 = -7.5f + line_point[0].y * Config.itemWidth;
-            j2 = -7.5f + line_point[1].y * Config.itemWidth;
-            j3 = -7.5f + line_point[2].y * Config.itemWidth;
-            i1 = 2.5f - line_point[0].x * Config.itemHeight;
-            i2 = 2.5f - line_point[1].x * Config.itemHeight;
-            i3 = 2.5f - line_point[2].x * Config.itemHeight;
+            j1 = Config.xStart + line_point[0].y * Config.itemWidth;
+            j2 = Config.xStart + line_point[1].y * Config.itemWidth;
+            j3 = Config.xStart + line_point[2].y * Config.itemWidth;
+            i1 = Config.yStart - line_point[0].x * Config.itemHeight;
+            i2 = Config.yStart - line_point[1].x * Config.itemHeight;
+            i3 = Config.yStart - line_point[2].x * Config.itemHeight;
             lrd1.SetPosition(0, new Vector3(j1, i1, -1.0f));
             lrd1.SetPosition(1, new Vector3(j3, i3, -1.0f));
 
@@ -1017,14 +1017,14 @@ public class ControlClick : MonoBehaviour
             //Trường hợp đoạn gấp khúc
             float i1, i2, i3, i4;
             float j1, j2, j3, j4;
-            j1 = -7.5f + line_point[0].y * Config.itemWidth;
-            j2 = -7.5f + line_point[1].y * Config.itemWidth;
-            j3 = -7.5f + line_point[2].y * Config.itemWidth;
-            j4 = -7.5f + line_point[3].y * Config.itemWidth;
-            i1 = 2.5f - line_point[0].x * Config.itemHeight;
-            i2 = 2.5f - line_point[1].x * Config.itemHeight;
-            i3 = 2.5f - line_point[2].x * Config.itemHeight;
-            i4 = 2.5f - line_point[3].x * Config.itemHeight;
+            j1 = Config.xStart + line_point[0].y * Config.itemWidth;
+            j2 = Config.xStart + line_point[1].y * Config.itemWidth;
+            j3 = Config.xStart + line_point[2].y * Config.itemWidth;
+            j4 = Config.xStart + line_point[3].y * Config.itemWidth;
+            i1 = Config.yStart - line_point[0].x * Config.itemHeight;
+            i2 = Config.yStart - line_point[1].x * Config.itemHeight;
+            i3 = Config.yStart - line_point[2].x * Config.itemHeight;
+            i4 = Config.yStart - line_point[3].x * Config.itemHeight;
             lrd1.SetPosition(0, new Vector3(j3, i3, -1.0f));
             lrd1.SetPosition(1, new Vector3(j1, i1, -1.0f));
 
@@ -1047,10 +1047,10 @@ public class ControlClick : MonoBehaviour
         {
             //Trường hợp đoạn thẳng
             float i1, i2, j1, j2;
-            j1 = -7.5f + line_point[0].y * Config.itemWidthHardMode;
-            j2 = -7.5f + line_point[1].y * Config.itemWidthHardMode;
-            i1 = 2.5f - line_point[0].x * Config.itemHeightHardMode;
-            i2 = 2.5f - line_point[1].x * Config.itemHeightHardMode;
+            j1 = Config.xStart + line_point[0].y * Config.itemWidthHardMode;
+            j2 = Config.xStart + line_point[1].y * Config.itemWidthHardMode;
+            i1 = Config.yStart - line_point[0].x * Config.itemHeightHardMode;
+            i2 = Config.yStart - line_point[1].x * Config.itemHeightHardMode;
 
             lrd1.SetPosition(0, new Vector3(j1, i1, -1.0f));
             lrd1.SetPosition(1, new Vector3(j2, i2, -1.0f));
@@ -1061,12 +1061,12 @@ public class ControlClick : MonoBehaviour
             //Trường hợp duong tu nhau
 
             float i1, i2, i3, j1, j2, j3;
-            j1 = -7.5f + line_point[0].y * Config.itemWidthHardMode;
-            j2 = -7.5f + line_point[1].y * Config.itemWidthHardMode;
-            j3 = -7.5f + line_point[2].y * Config.itemWidthHardMode;
-            i1 = 2.5f - line_point[0].x * Config.itemHeightHardMode;
-            i2 = 2.5f - line_point[1].x * Config.itemHeightHardMode;
-            i3 = 2.5f - line_point[2].x * Config.itemHeightHardMode;
+            j1 = Config.xStart + line_point[0].y * Config.itemWidthHardMode;
+            j2 = Config.xStart + line_point[1].y * Config.itemWidthHardMode;
+            j3 = Config.xStart + line_point[2].y * Config.itemWidthHardMode;
+            i1 = Config.yStart - line_point[0].x * Config.itemHeightHardMode;
+            i2 = Config.yStart - line_point[1].x * Config.itemHeightHardMode;
+            i3 = Config.yStart - line_point[2].x * Config.itemHeightHardMode;
             lrd1.SetPosition(0, new Vector3(j1, i1, -1.0f));
             lrd1.SetPosition(1, new Vector3(j3, i3, -1.0f));
 
@@ -1079,14 +1079,14 @@ public class ControlClick : MonoBehaviour
             //Trường hợp đoạn gấp cua
             float i1, i2, i3, i4;
             float j1, j2, j3, j4;
-            j1 = -7.5f + line_point[0].y * Config.itemWidthHardMode;
-            j2 = -7.5f + line_point[1].y * Config.itemWidthHardMode;
-            j3 = -7.5f + line_point[2].y * Config.itemWidthHardMode;
-            j4 = -7.5f + line_point[3].y * Config.itemWidthHardMode;
-            i1 = 2.5f - line_point[0].x * Config.itemHeightHardMode;
-            i2 = 2.5f - line_point[1].x * Config.itemHeightHardMode;
-            i3 = 2.5f - line_point[2].x * Config.itemHeightHardMode;
-            i4 = 2.5f - line_point[3].x * Config.itemHeightHardMode;
+            j1 = Config.xStart + line_point[0].y * Config.itemWidthHardMode;
+            j2 = Config.xStart + line_point[1].y * Config.itemWidthHardMode;
+            j3 = Config.xStart + line_point[2].y * Config.itemWidthHardMode;
+            j4 = Config.xStart + line_point[3].y * Config.itemWidthHardMode;
+            i1 = Config.yStart - line_point[0].x * Config.itemHeightHardMode;
+            i2 = Config.yStart - line_point[1].x * Config.itemHeightHardMode;
+            i3 = Config.yStart - line_point[2].x * Config.itemHeightHardMode;
+            i4 = Config.yStart - line_point[3].x * Config.itemHeightHardMode;
             lrd1.SetPosition(0, new Vector3(j3, i3, -1.0f));
             lrd1.SetPosition(1, new Vector3(j1, i1, -1.0f));
 
