@@ -116,9 +116,9 @@ public class ManagerItem : MonoBehaviour
 
     public void RemoveListItem()
     {
-        int width = (int)list_item.Count;
+        int count = list_item.Count;
 
-        for (int i = 0; i < width; i++)
+        for (int i = 0; i < count; i++)
         {
             list_item[0].GetComponent<Item>().removeItem();
             list_item.Remove(list_item[0]);
@@ -138,11 +138,11 @@ public class ManagerItem : MonoBehaviour
                     {
                         order++;
 
-                        GameObject x1 = (GameObject)Instantiate(item, Vector3.zero, Quaternion.identity);
-                        x1.GetComponent<Item>().newItem(i, j, x, y, Matrix.mt[i, j], order);
-                        x1.GetComponent<Item>().setSprite(_sprite[Matrix.mt[i, j]], order);
-                        x1.GetComponent<Item>().isActive = true;
-                        list_item.Add(x1);
+                        GameObject clone = (GameObject)Instantiate(item, Vector3.zero, Quaternion.identity);
+                        clone.GetComponent<Item>().newItem(i, j, x, y, Matrix.mt[i, j], order);
+                        clone.GetComponent<Item>().setSprite(_sprite[Matrix.mt[i, j]], order);
+                        clone.GetComponent<Item>().isActive = true;
+                        list_item.Add(clone);
                     }
                     x = x + Config.itemWidth;
                 }
@@ -164,11 +164,11 @@ public class ManagerItem : MonoBehaviour
                 {
                     order++;
 
-                    GameObject x1 = (GameObject)Instantiate(item, Vector3.zero, Quaternion.identity);
-                    x1.GetComponent<Item>().newItem(i, j, x, y, Matrix.mt[i, j], order);
-                    x1.GetComponent<Item>().setSprite(_sprite[Matrix.mt[i, j]], order);
-                    x1.GetComponent<Item>().isActive = true;
-                    list_item.Add(x1);
+                    GameObject clone = (GameObject)Instantiate(item, Vector3.zero, Quaternion.identity);
+                    clone.GetComponent<Item>().newItem(i, j, x, y, Matrix.mt[i, j], order);
+                    clone.GetComponent<Item>().setSprite(_sprite[Matrix.mt[i, j]], order);
+                    clone.GetComponent<Item>().isActive = true;
+                    list_item.Add(clone);
                 }
                 x = x + _widthHardMode;
             }
@@ -199,7 +199,7 @@ public class ManagerItem : MonoBehaviour
     {
         for (int i = 0; i < list_item.Count; i++)
         {
-            int j = Matrix.getRandomIndex(i, (int)list_item.Count - 1);
+            int j = Matrix.getRandomIndex(i, list_item.Count - 1);
 
             if (j != i)
             {
@@ -244,12 +244,11 @@ public class ManagerItem : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            GameObject g1 = list_item[i];
-            Item local = g1.GetComponent<Item>();
+            Item item = list_item[i].GetComponent<Item>();
 
             switch (effect)
             {
-                case 0: local.setPositionStart(-8f, local._y); local.isActive = true; break;
+                case 0: item.setPositionStart(-8f, item._y); item.isActive = true; break;
                 case 1: break;
                 default: break;
             }
