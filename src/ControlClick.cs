@@ -505,9 +505,8 @@ public class ControlClick : MonoBehaviour
     //Ham kiem tra dieu kien L
     public static bool checkL(int i1, int j1, int i2, int j2, List<Vector2> line_point)
     {
-        Vector2 point1, point2 = new Vector2();
-        point1 = new Vector2();
-        point2 = new Vector2();
+        Vector2 point1 = new Vector2();
+        Vector2 point2 = new Vector2();
         if (i1 > i2 && j1 < j2)
         {
             //Ghep duong thang ngang
@@ -763,9 +762,8 @@ public class ControlClick : MonoBehaviour
     //Ham kiem tra dieu kien U-L
     public static bool checkUL(int i1, int j1, int i2, int j2, List<Vector2> line_point)
     {
-        Vector2 point1, point2 = new Vector2();
-        point1 = new Vector2();
-        point2 = new Vector2();
+        Vector2 point1 = new Vector2();
+        Vector2 point2 = new Vector2();
         if (i1 > i2 && j1 < j2)
         {
             //Ghep duong thang ngang

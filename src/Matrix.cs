@@ -172,10 +172,7 @@ public class Matrix : MonoBehaviour
     public static void addIJ(int random_maxItem_tmp, List<Vector2> list_point)
     {
         int id = getRandomIndex(0, list_point.Count - 1);
-        Vector2 random_point;
-        random_point = new Vector2();
-        random_point.x = list_point[id].x;
-        random_point.y = list_point[id].y;
+        Vector2 random_point = list_point[id];
 
         mt[(int)random_point.x, (int)random_point.y] = random_maxItem_tmp;
         list_point.Remove(list_point[id]);
